@@ -228,12 +228,13 @@ $@"
                 request.UseDefaultCredentials = true;
             }
 
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-
-            XDocument responseDoc = XDocument.Load(response.GetResponseStream());
-            XNamespace d = "http://schemas.microsoft.com/ado/2007/08/dataservices";
-            // First() throws if the contextinfo response has no FormDigestValue element.
-            return responseDoc.Descendants(d + "FormDigestValue").First().Value;
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            {
+                XDocument responseDoc = XDocument.Load(response.GetResponseStream());
+                XNamespace d = "http://schemas.microsoft.com/ado/2007/08/dataservices";
+                // First() throws if the contextinfo response has no FormDigestValue element.
+                return responseDoc.Descendants(d + "FormDigestValue").First().Value;
+            }
         }
         private string GetAutoIndented(string text)
         {
@@ -549,7 +550,7 @@ $@"
                                 string responseText = (readStream.ReadToEnd() ?? "").Trim();
                                 if (!string.IsNullOrEmpty(responseText))
                                 {
-                                    message += "\r\n\r\n" + responseText;
+                                    message += "\r\n\r\n" + GetAutoIndented(responseText);
                                 }
                             }
                         }
