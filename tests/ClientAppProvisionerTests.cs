@@ -12,7 +12,7 @@ using static Tests.FormDriver;
 
 namespace Tests
 {
-    public class ClientAppProvisionerTests
+    public class ClientAppProvisionerTests : IDisposable
     {
         private const string AppId = "{0F8FAD5B-D9CB-469F-A165-70867728950E}";
 
@@ -29,22 +29,28 @@ namespace Tests
             return form;
         }
 
-        private static SharePointServer StartServer(out string siteUrl)
+        private readonly SharePointServer server = new SharePointServer();
+        private readonly string siteUrl;
+
+        public ClientAppProvisionerTests()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             string prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
             probe.Stop();
-            var server = new SharePointServer();
             server.Start(prefix);
             siteUrl = prefix + "sites/PubSite";
-            return server;
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
         }
 
         /// <summary>
         /// Fills the boxes and clicks Provision Site; returns the Response box's log.
         /// </summary>
-        private static string Provision(MainForm form, string siteUrl, string appId, bool legacy)
+        private string Provision(MainForm form, string appId, bool legacy)
         {
             Find<TextBox>(form, "txtSiteUrl").Text = siteUrl;
             Find<CheckBox>(form, "chkSpecifyCredentials").Checked = true;
@@ -81,82 +87,58 @@ namespace Tests
         [Fact]
         public void ProvisionSiteCreatesTheColumnPageAndItemAndKeepsTheSettings()
         {
-            SharePointServer server = StartServer(out string siteUrl);
-            try
+            using (MainForm form = Show(out _))
             {
-                using (MainForm form = Show(out _))
-                {
-                    string log = Provision(form, siteUrl, AppId, legacy: false);
-                    Assert.Contains("Success!", log);
-                }
-
-                Assert.Contains(server.Fields, f => (string)f["InternalName"] == "ClientSideApplicationId");
-                SharePointServer.PagesFile page = server.Files["ClientApp.aspx"];
-                Assert.Contains("Inherits=\"Microsoft.SharePoint.WebControls.ClientSidePage,", page.Content);
-                var item = server.Items[page.ItemId];
-                Assert.Equal("0f8fad5b-d9cb-469f-a165-70867728950e", item["ClientSideApplicationId"]);
-                Assert.Equal("Welcome to the world of client side applications!", item["Title"]);
-                Assert.Equal("(Start writing your rich text here.)", item["PublishingPageContent"]);
-
-                using (MainForm form = Show(out _))
-                {
-                    Assert.Equal(siteUrl, Find<TextBox>(form, "txtSiteUrl").Text);
-                    Assert.Equal("example\\jdoe", Find<TextBox>(form, "txtLoginUser").Text);
-                    Assert.Equal("s3cret", Find<TextBox>(form, "txtPassword").Text);
-                    Assert.Equal(AppId, Find<TextBox>(form, "txtAppId").Text);
-                }
+                string log = Provision(form, AppId, legacy: false);
+                Assert.Contains("Success!", log);
             }
-            finally
+
+            Assert.Contains(server.Fields, f => (string)f["InternalName"] == "ClientSideApplicationId");
+            SharePointServer.PagesFile page = server.Files["ClientApp.aspx"];
+            Assert.Contains("Inherits=\"Microsoft.SharePoint.WebControls.ClientSidePage,", page.Content);
+            var item = server.Items[page.ItemId];
+            Assert.Equal("0f8fad5b-d9cb-469f-a165-70867728950e", item["ClientSideApplicationId"]);
+            Assert.Equal("Welcome to the world of client side applications!", item["Title"]);
+            Assert.Equal("(Start writing your rich text here.)", item["PublishingPageContent"]);
+
+            using (MainForm form = Show(out _))
             {
-                server.Stop();
+                Assert.Equal(siteUrl, Find<TextBox>(form, "txtSiteUrl").Text);
+                Assert.Equal("example\\jdoe", Find<TextBox>(form, "txtLoginUser").Text);
+                Assert.Equal("s3cret", Find<TextBox>(form, "txtPassword").Text);
+                Assert.Equal(AppId, Find<TextBox>(form, "txtAppId").Text);
             }
         }
 
         [Fact]
         public void LegacyModeUsesClientAppPageIdAndKeepsAnExistingColumn()
         {
-            SharePointServer server = StartServer(out string siteUrl);
-            try
+            using (MainForm form = Show(out _))
             {
-                using (MainForm form = Show(out _))
-                {
-                    Assert.Contains("Creating ClientAppPageId column", Provision(form, siteUrl, AppId, legacy: true));
-                    string log = Provision(form, siteUrl, AppId, legacy: true);
-                    Assert.Contains("The column already exists.", log);
-                    Assert.Contains("Success!", log);
-                }
+                Assert.Contains("Creating ClientAppPageId column", Provision(form, AppId, legacy: true));
+                string log = Provision(form, AppId, legacy: true);
+                Assert.Contains("The column already exists.", log);
+                Assert.Contains("Success!", log);
+            }
 
-                Assert.Single(server.Fields, f => (string)f["InternalName"] == "ClientAppPageId");
-                SharePointServer.PagesFile page = server.Files["ClientApp.aspx"];
-                Assert.Contains("Inherits=\"Microsoft.SharePoint.WebControls.ClientRenderedPage,", page.Content);
-                Assert.Equal("0f8fad5b-d9cb-469f-a165-70867728950e", server.Items[page.ItemId]["ClientAppPageId"]);
-            }
-            finally
-            {
-                server.Stop();
-            }
+            Assert.Single(server.Fields, f => (string)f["InternalName"] == "ClientAppPageId");
+            SharePointServer.PagesFile page = server.Files["ClientApp.aspx"];
+            Assert.Contains("Inherits=\"Microsoft.SharePoint.WebControls.ClientRenderedPage,", page.Content);
+            Assert.Equal("0f8fad5b-d9cb-469f-a165-70867728950e", server.Items[page.ItemId]["ClientAppPageId"]);
         }
 
         [Fact]
         public void MalformedAppIdIsLoggedAsAnErrorAndNotSet()
         {
-            SharePointServer server = StartServer(out string siteUrl);
-            try
+            using (MainForm form = Show(out _))
             {
-                using (MainForm form = Show(out _))
-                {
-                    string log = Provision(form, siteUrl, "not-a-guid", legacy: false);
-                    Assert.Contains("ERROR", log);
-                    Assert.DoesNotContain("Success!", log);
-                }
+                string log = Provision(form, "not-a-guid", legacy: false);
+                Assert.Contains("ERROR", log);
+                Assert.DoesNotContain("Success!", log);
+            }
 
-                SharePointServer.PagesFile page = server.Files["ClientApp.aspx"];
-                Assert.False(server.Items[page.ItemId].ContainsKey("ClientSideApplicationId"));
-            }
-            finally
-            {
-                server.Stop();
-            }
+            SharePointServer.PagesFile page = server.Files["ClientApp.aspx"];
+            Assert.False(server.Items[page.ItemId].ContainsKey("ClientSideApplicationId"));
         }
     }
 }
