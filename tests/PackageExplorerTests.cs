@@ -58,6 +58,7 @@ namespace Tests
 
             using (MainForm form = Show(dataFilename))
             {
+                Assert.Equal(1, Click(form, "btnLoad")); // No data file yet: shown, and the form goes on.
                 Find<TextBox>(form, "txtRootFolder").Text = root;
                 Assert.Equal(0, Click(form, "btnAddRootFolder"));
                 Assert.Equal(new[] { "lib", "other" }, Rows(form).Select(r => r[0]));
