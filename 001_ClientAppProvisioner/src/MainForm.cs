@@ -89,7 +89,7 @@ namespace ClientAppProvisioner
                     // FieldTypeKind must agree with Type="Text" in the schema XML.
                     var data = new CreateFieldBodyJson()
                     {
-                        FieldTypeKind = 2,
+                        FieldTypeKind = CreateFieldBodyJson.FieldType.Text,
                         Title = requiredColumn,
                         SchemaXml = 
 $@"
@@ -159,13 +159,13 @@ $@"
                 // "0f8fad5b-d9cb-469f-a165-70867728950e".
                 string appId = Guid.Parse(txtAppId.Text).ToString();
 
-                var data3 = new JObject();
-                data3["type"] = "SP.Data.PagesItem";
+                var metadata = new JObject();
+                metadata["type"] = "SP.Data.PagesItem";
 
                 var data = new JObject();
                 // With the odata=verbose content type, the body must carry __metadata with the
                 // Pages list's item entity type, or the update is rejected.
-                data["__metadata"] = data3;
+                data["__metadata"] = metadata;
                 data[requiredColumn] = appId;
                 data["Title"] = "Welcome to the world of client side applications!";
                 data["PublishingPageContent"] = "(Start writing your rich text here.)";
@@ -336,10 +336,10 @@ $@"
             if (this.txtPassword.Text != "")
             {
                 // Step 1: Encrypt for the current user
-                byte[] internalEntropy = Encoding.UTF8.GetBytes(this.txtPassword.Text);
+                byte[] passwordBytes = Encoding.UTF8.GetBytes(this.txtPassword.Text);
                 // The password is protected for the current user, then that result is protected
                 // again for the machine. Both scopes must match when loading.
-                byte[] tempEncrypted = ProtectedData.Protect(internalEntropy, null, DataProtectionScope.CurrentUser);
+                byte[] tempEncrypted = ProtectedData.Protect(passwordBytes, null, DataProtectionScope.CurrentUser);
 
                 // Step 2: Encrypt again for the local machine
                 byte[] finalEncrypted = ProtectedData.Protect(tempEncrypted, null, DataProtectionScope.LocalMachine);
@@ -370,8 +370,8 @@ $@"
                     byte[] tempEncrypted = ProtectedData.Unprotect(finalEncrypted, null, DataProtectionScope.LocalMachine);
 
                     // Step 2: Decrypt for the current user
-                    byte[] internalEntropy = ProtectedData.Unprotect(tempEncrypted, null, DataProtectionScope.CurrentUser);
-                    this.txtPassword.Text = Encoding.UTF8.GetString(internalEntropy);
+                    byte[] passwordBytes = ProtectedData.Unprotect(tempEncrypted, null, DataProtectionScope.CurrentUser);
+                    this.txtPassword.Text = Encoding.UTF8.GetString(passwordBytes);
                 }
                 catch (Exception)
                 {
