@@ -21,15 +21,15 @@ namespace SPClientPackageExplorer
 
         public void Clear()
         {
-            this.Version = DataFileVersion.V1003;
+            this.Version = DataFileVersion.LATEST;
             this.RootFolders.Clear();
             this.TrackedPackageSet.Clear();
         }
 
         public void SaveToFile()
         {
-            // Files are always written in the V1003 layout, whatever version was loaded.
-            this.Version = DataFileVersion.V1003;
+            // Files are always written in the latest layout, whatever version was loaded.
+            this.Version = DataFileVersion.LATEST;
 
             using (StringWriter stringWriter = new StringWriter())
             {
@@ -81,7 +81,7 @@ namespace SPClientPackageExplorer
                 // Version already holds the file's own version here.
                 this.TrackedPackageSet.ReadJson(root.TrackedPackageSet, this);
 
-                this.Version = DataFileVersion.V1003;
+                this.Version = DataFileVersion.LATEST;
             }
             catch
             {
