@@ -60,7 +60,7 @@ namespace SPClientPackageExplorer
     /// <summary>
     /// Represents a Tracked Package.
     /// A Tracked Package is the browser-safe modification of a SharePoint Package.
-    /// It contains basic information the Package Name, API Contract, which NuGet versions of that Package were used within the SharePoint Client Side Page, etc.
+    /// It contains basic information the Package Name, API Contract, which npm versions of that Package were used within the SharePoint Client Side Page, etc.
     /// </summary>
     class TrackedPackage
     {
@@ -85,8 +85,8 @@ namespace SPClientPackageExplorer
 
         /// <summary>
         /// Gets the most recent version of this Tracked Package that was used within this SharePoint Client Side Page.
-        /// The most recent version is determined by parsing the lists of known package versions in this page, selecting the one that has the highest precedence software-speak version tag, and returning it.
-        /// If any version fails to parse into a software-speak version, the comparision fails and the list is queried by string for the max string-comparison.
+        /// The most recent version is determined by parsing the lists of known package versions in this page, selecting the one that has the highest System.Version, and returning it.
+        /// If any version fails to parse into a System.Version, the comparision fails and the list is queried by string for the max string-comparison.
         /// </summary>
         public string MaxVersion
         {
